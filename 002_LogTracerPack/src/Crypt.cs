@@ -1,0 +1,97 @@
+using System;
+using System.Text;
+using System.IO;
+using System.Security.Cryptography;
+
+namespace LogTracerPack
+{
+	public class Crypt
+	{
+    private static byte[] keyb;
+		public static String keyFile = "";
+
+		public Crypt()
+		{
+		}
+		public Crypt(String _keyFile)
+		{
+			keyFile = _keyFile;
+		}
+
+
+		private byte[] LoadKey()
+		{
+			byte[] keyByte = new byte[32];
+			int keyLength = (int)keyFile.Length;
+			for(int i=0; i<keyLength ; ++i)
+			{
+				keyByte[i] = (byte)keyFile[i];
+			}
+			return keyByte;
+		}
+		
+		private static byte[] ivb = 
+			{ 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 
+				  0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
+
+
+		public String EncryptString(String src)
+		{
+			keyb=LoadKey();
+
+			byte[] xBuff = System.Text.Encoding.ASCII.GetBytes(src.ToCharArray());
+			byte[] xXml = new byte[0];
+			MemoryStream ms = new MemoryStream();
+			RijndaelManaged rijndael = new RijndaelManaged();
+			CryptoStream ct = new CryptoStream(ms, rijndael.CreateEncryptor(keyb,ivb), CryptoStreamMode.Write);
+			try
+			{
+				ct.Write(xBuff, 0, xBuff.Length);
+				ct.FlushFinalBlock();
+				xXml=ms.ToArray();
+			}
+			finally
+			{
+				ms.Close();
+				ct.Close();
+			}
+			return Convert.ToBase64String(xXml);
+		}
+
+		public String DecryptString(String src)
+		{
+			if(src!=String.Empty)
+			{
+				keyb=LoadKey();
+
+				byte[] EncBuff = Convert.FromBase64String(src);
+				byte[] DecBuff = new byte[EncBuff.Length];
+				int readLength = 0;
+				RijndaelManaged rijndael = new RijndaelManaged(); 
+				
+				MemoryStream ms = new MemoryStream(EncBuff);
+				CryptoStream ct = new CryptoStream(ms, rijndael.CreateDecryptor(keyb,ivb), CryptoStreamMode.Read); 
+				try
+				{
+					readLength = ct.Read(DecBuff, 0, DecBuff.Length);
+				}
+				catch
+				{
+					return src;
+				}
+				finally
+				{
+					ms.Close();
+					ct.Close();
+				}
+				StringBuilder sb = new StringBuilder();   
+				for(int i=0;i<readLength;i++)
+				{  
+					sb.Append((char)DecBuff[i]);  
+				}  
+				return sb.ToString();
+			}
+			return src;
+		}
+	}
+}
