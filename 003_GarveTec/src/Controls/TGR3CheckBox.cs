@@ -66,6 +66,30 @@ namespace GarveTec.Controls
         {
         }
 
+        public void ResizeCompensativeHorizontal()
+        {
+        }
+
+        public void ResizeCompensativeVertical()
+        {
+        }
+
+        public void ResizeCompensativeComplete()
+        {
+        }
+
+        public void MoveControlCompensativeHorizontal()
+        {
+        }
+
+        public void MoveControlCompensativeVertical()
+        {
+        }
+
+        public void MoveControlCompensativeComplete()
+        {
+        }
+
         public List<Font> GetControlsFont()
         {
             List<Font> font_list = new List<Font>();

@@ -139,6 +139,30 @@ namespace GarveTec.Controls
 
 		}
 
+		public void ResizeCompensativeHorizontal()
+		{
+		}
+
+		public void ResizeCompensativeVertical()
+		{
+		}
+
+		public void ResizeCompensativeComplete()
+		{
+		}
+
+		public void MoveControlCompensativeHorizontal()
+		{
+		}
+
+		public void MoveControlCompensativeVertical()
+		{
+		}
+
+		public void MoveControlCompensativeComplete()
+		{
+		}
+
 		#endregion
 
 		#region IFontChanger Members

@@ -50,6 +50,30 @@ namespace GarveTec.Controls
         {
         }
 
+        public void ResizeCompensativeHorizontal()
+        {
+        }
+
+        public void ResizeCompensativeVertical()
+        {
+        }
+
+        public void ResizeCompensativeComplete()
+        {
+        }
+
+        public void MoveControlCompensativeHorizontal()
+        {
+        }
+
+        public void MoveControlCompensativeVertical()
+        {
+        }
+
+        public void MoveControlCompensativeComplete()
+        {
+        }
+
         // Font is not ridimensionated (Fixed)
         public List<Font> GetControlsFont()
         {
