@@ -204,8 +204,7 @@ namespace GarveTec
 		//METODO PER PRIMO ADATTAMENTO DI UNA FORM
 		public void ResizeAllComponents(Form form, Form form_container)
 		{
-			// form_container is not passed on; the form itself is used as its own container.
-			ResizeAllComponents(form, form, false);
+			ResizeAllComponents(form, form_container, false);
 		}
 
 		//METODO PER PRIMO ADATTAMENTO DI UNA FORM
@@ -352,12 +351,12 @@ namespace GarveTec
 
 		public void ResizeAllComponents_NoSize(Form form)
 		{
-			this.ResizeAllComponents(form, form, false);
+			this.ResizeAllComponents(form, form, true);
 		}
 
 		public void ResizeAllComponents_NoSize(Form form, Form form_container)
 		{
-			this.ResizeAllComponents(form, form_container, false);
+			this.ResizeAllComponents(form, form_container, true);
 		}
 
 		#endregion
@@ -1164,18 +1163,20 @@ namespace GarveTec
 			string font_key = control_key + "fontSize";
 			float fontSize;
 
-			// When a position was saved for this form, control and resolution, it is restored as
-			// is and no scale factor is applied. This keeps a control set by a "dimension" or
-			// "location" attribute from being scaled a second time on later passes. Only the x key
-			// is checked, so the w, h and fontSize keys must have been saved with it, or the
-			// indexer throws.
-			if (this.isizedcontrol_resizecontrol_position_dim_object.ContainsKey(pos_x_key))
+			// When a size was saved for this form, control and resolution, it is restored as is
+			// and no scale factor is applied. This keeps a control set by a "dimension" attribute
+			// from being scaled a second time on later passes. As in the ISizedControl path, the
+			// width key is tested and the position is restored only if it was saved, because a
+			// "location" attribute saves it alone.
+			if (this.isizedcontrol_resizecontrol_position_dim_object.ContainsKey(width_key))
 			{
 				Size saved_size = new Size((int)this.isizedcontrol_resizecontrol_position_dim_object[width_key], (int)this.isizedcontrol_resizecontrol_position_dim_object[height_key]);
-				Point saved_point = new Point((int)this.isizedcontrol_resizecontrol_position_dim_object[pos_x_key], (int)this.isizedcontrol_resizecontrol_position_dim_object[pos_y_key]);
 				widget_com.Size = saved_size;
 				widget_com.Font = new System.Drawing.Font(widget_com.Font.FontFamily, this.isizedcontrol_resizecontrol_position_dim_object[font_key], widget_com.Font.Style);
-				widget_com.Location = saved_point;
+				if (this.isizedcontrol_resizecontrol_position_dim_object.ContainsKey(pos_x_key))
+				{
+					widget_com.Location = new Point((int)this.isizedcontrol_resizecontrol_position_dim_object[pos_x_key], (int)this.isizedcontrol_resizecontrol_position_dim_object[pos_y_key]);
+				}
 			}
 			else
 			{

@@ -272,9 +272,9 @@ namespace GarveTec
 
         public static float StringToFontSize(string p)
         {
-            // The dot is swapped for a comma before parsing with the current culture, so "9.5"
-            // reads as 9.5 only where comma is the decimal separator.
-            return (float)Convert.ToDouble(p.Replace(".", ","));
+            // The dot is swapped for a comma, which is the decimal separator of the culture it is
+            // parsed with, so "9.5" and "9,5" both read as 9.5 on any machine.
+            return (float)Convert.ToDouble(p.Replace(".", ","), System.Globalization.CultureInfo.GetCultureInfo("it-IT"));
         }
 
         public static int StringToMarginSize(string p)

@@ -54,8 +54,8 @@ namespace GarveTec.Controls
 		{
 			Size old_size = this.Size;
 			
-			float R_W = Utility.Get_Rapp_W(Size, old_size);
-			float R_H = Utility.Get_Rapp_H(Size, old_size);
+			float R_W = Utility.Get_Rapp_W(new_size, old_size);
+			float R_H = Utility.Get_Rapp_H(new_size, old_size);
 			
 			float f_min = Utility.GetMinRapp(R_W, R_H);
 			
