@@ -19,7 +19,11 @@ namespace GarveTec.Controls
 
         public TGR3TextBoxWithHeight()
         {
+            // Mono gives a single-line box its font's height whatever AutoSize says, so the text
+            // stands on the one line of a multiline box.
             this.AutoSize = false;
+            this.Multiline = true;
+            this.WordWrap = false;
         }
 
         public Color FocusBackColor
