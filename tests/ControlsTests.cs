@@ -42,6 +42,12 @@ public class ControlsTests
             Ui.Pump(200);
 
             Assert.Equal("STRUMENTO", thumbnail.ThumbTitle);
+            TGR3ButtonIDC4 button = Descendants(thumbnail).OfType<TGR3ButtonIDC4>().Single();
+            Assert.Equal(" PDF", button.Text);
+            Assert.Null(button.Image);
+            thumbnail.ThumbButtonEnabledImage = red;
+            thumbnail.BtnRefreshEnableIcon();
+            Assert.Equal(Utility.GetSizeIntoContainer(button.ClientSize, new Size(30, 40)), button.Image.Size);
             Point image = thumbnail.PointToScreen(new Point(71, 91));
             Assert.Equal(Color.Red.ToArgb(), Ui.PixelAt(image).ToArgb());
 
@@ -240,16 +246,30 @@ public class ControlsTests
         }
     }
 
-    [Fact]
-    public void AnUnmovableControlLeavesItsWindowWhereItIs()
+    // The four-argument layout hands the controls "embedded" from the device check: a window of
+    // an embedded device that is not an Axone4 doesn't move by the caption.
+    [Theory]
+    [InlineData(null, 160, 140)]
+    [InlineData("EMBEDDED", 100, 100)]
+    public void MovingOnlyOnAxone4LeavesTheWindowsOfOtherEmbeddedDevicesInPlace(string device, int x, int y)
     {
         Control grip = Movable("TGR3LabelIDC4");
-        Resizer resizer = TestFiles.Resizer("<style/>", 800, 600);
-        using (Form form = Ui.Show(NewForm("StillForm", new Point(100, 100), new Size(400, 300), grip)))
+        string style = Path.Combine(TestFiles.NewFolder(), "style.xml");
+        File.WriteAllText(style, "<style><DeviceForm><grip set_movable=\"1\"/></DeviceForm></style>");
+        Environment.SetEnvironmentVariable("CHECKEMBEDDED_DEVICE", device);
+        try
         {
-            resizer.ResizeAllComponents(form);
-            Ui.Drag(Ui.Center(grip), Ui.Center(grip) + new Size(60, 40));
-            Assert.Equal(new Point(100, 100), form.Location);
+            Resizer resizer = new Resizer(style, 800, 600, "landscape.xml", "portrait.xml", Path.GetDirectoryName(style));
+            using (Form form = Ui.Show(NewForm("DeviceForm", new Point(100, 100), new Size(400, 300), grip)))
+            {
+                resizer.ResizeAllComponents(form, form, false, true);
+                Ui.Drag(Ui.Center(grip), Ui.Center(grip) + new Size(60, 40));
+                Assert.Equal(new Point(x, y), form.Location);
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("CHECKEMBEDDED_DEVICE", null);
         }
     }
 

@@ -189,23 +189,26 @@ public class ResizerTests
         }
     }
 
-    [Fact]
-    public void HorizontalButtonGroupsWrapToANewRow()
+    // Horizontal groups wrap to a new row; in a right-to-left layout vertical groups wrap to the left.
+    [Theory]
+    [InlineData(ConcatDirection.Horizontal, false, 0, 40, 0, 0, 40)]
+    [InlineData(ConcatDirection.Vertical, true, 60, 60, 40, 20, 0)]
+    public void ButtonGroupsWrapByTheirDirectionAndLayout(ConcatDirection direction, bool rtlLayout, int firstX, int secondX, int secondY, int thirdX, int thirdY)
     {
-        Resizer resizer = TestFiles.Resizer("<style/>");
-        using (Form form = NewForm(new Form(), "RowForm", 400, 300))
+        Resizer resizer = TestFiles.Resizer("<style/>", "<layout/>", "<layout/>", 1024, 768, null, rtlLayout);
+        using (Form form = NewForm(new Form(), "WrapForm", 400, 300))
         {
-            TGR3Panel box = Add(form, new TGR3Panel(), "box", 0, 0, 100, 100);
-            TGR3ButtonIDC4 b1 = GroupButton(box, "b1", 1, ConcatDirection.Horizontal, 40, 30);
-            TGR3ButtonIDC4 b2 = GroupButton(box, "b2", 2, ConcatDirection.Horizontal, 40, 30);
-            TGR3ButtonIDC4 b3 = GroupButton(box, "b3", 3, ConcatDirection.Horizontal, 40, 30);
-            b1.Location = new Point(0, 5);
+            TGR3Panel box = Add(form, new TGR3Panel(), "box", 0, 0, 100, 80);
+            TGR3ButtonIDC4 b1 = GroupButton(box, "b1", 1, direction, 40, 40);
+            TGR3ButtonIDC4 b2 = GroupButton(box, "b2", 2, direction, 40, 40);
+            TGR3ButtonIDC4 b3 = GroupButton(box, "b3", 3, direction, 40, 40);
+            b1.Location = new Point(firstX, 0);
             Ui.Show(form);
 
             resizer.ReorderButtonConcat(form);
 
-            Assert.Equal(new Point(40, 5), b2.Location);
-            Assert.Equal(new Point(0, 35), b3.Location);
+            Assert.Equal(new Point(secondX, secondY), b2.Location);
+            Assert.Equal(new Point(thirdX, thirdY), b3.Location);
         }
     }
 
