@@ -266,7 +266,7 @@ public class ResizerTests
     [Fact]
     public void APlainControlGivenALocationIsLaidOut()
     {
-        Resizer resizer = TestFiles.Resizer("<style><PlainForm><plain location=\"10;20\"/></PlainForm></style>");
+        Resizer resizer = TestFiles.Resizer("<style><PlainForm><plain location=\"10;20\"/><after location=\"10;20\"/></PlainForm></style>");
         using (Form form = NewForm(new Form(), "PlainForm", 800, 600))
         {
             Button plain = Add(form, new Button(), "plain", 0, 0, 100, 30);
@@ -276,6 +276,9 @@ public class ResizerTests
             Assert.Null(Record.Exception(() => resizer.ResizeAllComponents(form)));
             Assert.Equal(new Size(128, 38), plain.Size);
             Assert.Equal(new Size(128, 38), after.Size);
+            // The place is scaled once, when the attribute is applied.
+            Assert.Equal(new Point(13, 26), plain.Location);
+            Assert.Equal(new Point(13, 26), after.Location);
         }
     }
 }

@@ -1216,6 +1216,11 @@ namespace GarveTec
 					f_min = Utility.GetMinRapp(f_W, f_H);
 
 					Point point = new Point((int)(widget_com.Location.X * f_W), (int)(widget_com.Location.Y * f_H));
+					// A place saved by a "location" attribute is already scaled: it is restored as is.
+					if (this.isizedcontrol_resizecontrol_position_dim_object.ContainsKey(pos_x_key))
+					{
+						point = new Point((int)this.isizedcontrol_resizecontrol_position_dim_object[pos_x_key], (int)this.isizedcontrol_resizecontrol_position_dim_object[pos_y_key]);
+					}
 					widget_com.Location = point;
 
 					fontSize = widget_com.Font.SizeInPoints * f_min;
@@ -1276,9 +1281,9 @@ namespace GarveTec
 			string width_key = key + "w";
 			string height_key = key + "h";
 			string font_key = key + "fontSize";
-			// The test here is on the width key, not on x as in the normal-control path. The
-			// position is then restored only if it was saved separately, because a "location"
-			// attribute can clear it alone.
+			// The test here is on the width key, as in the normal-control path. The position is
+			// then restored only if it was saved separately, because a "location" attribute can
+			// clear it alone.
 			if (this.isizedcontrol_resizecontrol_position_dim_object.ContainsKey(width_key))
 			{
 				Size dim = widget_com.Size;
@@ -1339,7 +1344,16 @@ namespace GarveTec
 				else
 				{
 					widget_sizedControl.ResizeControl(f_min, f_W, f_H);
-					widget_sizedControl.MoveControl(widget_com.Location, f_min, f_W, f_H);
+					// A place saved by a "location" attribute is already scaled: factors of 1 put
+					// the control there without scaling it again.
+					if (this.isizedcontrol_resizecontrol_position_dim_object.ContainsKey(posX_key))
+					{
+						widget_sizedControl.MoveControl(new Point((int)this.isizedcontrol_resizecontrol_position_dim_object[posX_key], (int)this.isizedcontrol_resizecontrol_position_dim_object[posY_key]), 1, 1, 1);
+					}
+					else
+					{
+						widget_sizedControl.MoveControl(widget_com.Location, f_min, f_W, f_H);
+					}
 				}
 
 				widget_sizedControl.SetMoved(true);
