@@ -189,9 +189,11 @@ public class ResizerTests
         }
     }
 
-    // Horizontal groups wrap to a new row; in a right-to-left layout vertical groups wrap to the left.
+    // Horizontal groups wrap to a new row, right-to-left ones at the parent's left edge; in a
+    // right-to-left layout vertical groups wrap to the left.
     [Theory]
     [InlineData(ConcatDirection.Horizontal, false, 0, 40, 0, 0, 40)]
+    [InlineData(ConcatDirection.Horizontal, true, 60, 20, 0, 60, 40)]
     [InlineData(ConcatDirection.Vertical, true, 60, 60, 40, 20, 0)]
     public void ButtonGroupsWrapByTheirDirectionAndLayout(ConcatDirection direction, bool rtlLayout, int firstX, int secondX, int secondY, int thirdX, int thirdY)
     {

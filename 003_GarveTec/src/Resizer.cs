@@ -674,14 +674,13 @@ namespace GarveTec
                 else if (btl_button_concat[0].ConcatDirection == ConcatDirection.Horizontal)
                 {
                     btl_button_concat[0].Location = new Point(val_x_base, val_y_base);
-                    val_x = btl_button_concat[0].Location.X + btl_button_concat[0].Width;
+                    val_x = btl_button_concat[0].Location.X + (rtlLayout ? -btl_button_concat[0].Width : btl_button_concat[0].Width);
 					val_y = btl_button_concat[0].Location.Y;
                     for (int i = 1; i < btl_button_concat.Count; i++)
                     {
-                        // When the next button would overflow the parent's width, a new row starts
-                        // at the base X. The wrap test assumes left-to-right growth even in RTL
-                        // layouts.
-                        if (val_x + btl_button_concat[i].Width > parent_width)
+                        // When the next button would overflow the parent's width (its left edge in
+                        // RTL layouts), a new row starts at the base X.
+                        if ((!rtlLayout && val_x + btl_button_concat[i].Width > parent_width) || (rtlLayout && val_x < 0))
                         {
 							val_x = val_x_base;
 							val_y += btl_button_concat[i - 1].Height;
