@@ -79,5 +79,8 @@ public class LogTracerTests
         Assert.StartsWith("[INFO] ", crypt.DecryptString(lines[0]));
         Assert.EndsWith(": secret", crypt.DecryptString(lines[0]));
         Assert.EndsWith(": failure", crypt.DecryptString(lines[1]));
+        // A wrong key gives back the text it was handed. The key is static, so the two Crypts stay apart.
+        string encrypted = new Crypt("brand-log-key").EncryptString("[INFO] secret");
+        Assert.Equal(encrypted, new Crypt("another-key").DecryptString(encrypted));
     }
 }

@@ -74,6 +74,7 @@ namespace LogTracerPack
 				try
 				{
 					readLength = ct.Read(DecBuff, 0, DecBuff.Length);
+					ct.Close();
 				}
 				catch
 				{
@@ -82,7 +83,6 @@ namespace LogTracerPack
 				finally
 				{
 					ms.Close();
-					ct.Close();
 				}
 				StringBuilder sb = new StringBuilder();   
 				for(int i=0;i<readLength;i++)
