@@ -68,9 +68,15 @@ public class LogTracerTests
     public void WithAKeyEachLineIsEncryptedAndDecryptsWithTheSameKey()
     {
         LogTracer logTracer = new LogTracer(file, true, false, "brand-log-key");
+        // A second log keeps its own key, even one longer than the cipher's 32 bytes.
+        string otherFile = Path.Combine(TestFiles.NewFolder(), "other.log");
+        string longKey = "a-brand-log-key-longer-than-32-characters";
+        LogTracer otherTracer = new LogTracer(otherFile, true, false, longKey);
         logTracer.Trace_Information("secret");
-        logTracer.Trace_Error("failure");
+        logTracer.Trace_Error("failure città");
+        otherTracer.Trace_Warning("other");
         logTracer.StopLog();
+        otherTracer.StopLog();
 
         string[] lines = File.ReadAllLines(file);
         Assert.Equal(2, lines.Length);
@@ -78,8 +84,9 @@ public class LogTracerTests
         Crypt crypt = new Crypt("brand-log-key");
         Assert.StartsWith("[INFO] ", crypt.DecryptString(lines[0]));
         Assert.EndsWith(": secret", crypt.DecryptString(lines[0]));
-        Assert.EndsWith(": failure", crypt.DecryptString(lines[1]));
-        // A wrong key gives back the text it was handed. The key is static, so the two Crypts stay apart.
+        Assert.EndsWith(": failure città", crypt.DecryptString(lines[1]));
+        Assert.EndsWith(": other", new Crypt(longKey).DecryptString(File.ReadAllLines(otherFile).Single()));
+        // A wrong key gives back the text it was handed.
         string encrypted = new Crypt("brand-log-key").EncryptString("[INFO] secret");
         Assert.Equal(encrypted, new Crypt("another-key").DecryptString(encrypted));
     }

@@ -7,8 +7,8 @@ namespace LogTracerPack
 {
 	public class Crypt
 	{
-    private static byte[] keyb;
-		public static String keyFile = "";
+    private byte[] keyb;
+		public String keyFile = "";
 
 		public Crypt()
 		{
@@ -22,7 +22,7 @@ namespace LogTracerPack
 		private byte[] LoadKey()
 		{
 			byte[] keyByte = new byte[32];
-			int keyLength = (int)keyFile.Length;
+			int keyLength = Math.Min(keyFile.Length, keyByte.Length);
 			for(int i=0; i<keyLength ; ++i)
 			{
 				keyByte[i] = (byte)keyFile[i];
@@ -39,7 +39,7 @@ namespace LogTracerPack
 		{
 			keyb=LoadKey();
 
-			byte[] xBuff = System.Text.Encoding.ASCII.GetBytes(src.ToCharArray());
+			byte[] xBuff = System.Text.Encoding.UTF8.GetBytes(src.ToCharArray());
 			byte[] xXml = new byte[0];
 			MemoryStream ms = new MemoryStream();
 			RijndaelManaged rijndael = new RijndaelManaged();
@@ -73,7 +73,9 @@ namespace LogTracerPack
 				CryptoStream ct = new CryptoStream(ms, rijndael.CreateDecryptor(keyb,ivb), CryptoStreamMode.Read); 
 				try
 				{
-					readLength = ct.Read(DecBuff, 0, DecBuff.Length);
+					int read;
+					while ((read = ct.Read(DecBuff, readLength, DecBuff.Length - readLength)) > 0)
+						readLength += read;
 					ct.Close();
 				}
 				catch
@@ -84,12 +86,7 @@ namespace LogTracerPack
 				{
 					ms.Close();
 				}
-				StringBuilder sb = new StringBuilder();   
-				for(int i=0;i<readLength;i++)
-				{  
-					sb.Append((char)DecBuff[i]);  
-				}  
-				return sb.ToString();
+				return Encoding.UTF8.GetString(DecBuff, 0, readLength);
 			}
 			return src;
 		}

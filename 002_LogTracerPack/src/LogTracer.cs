@@ -66,19 +66,25 @@ namespace LogTracerPack
                     if (myQ.Count > 0)
                     {
                         StreamWriter partitostreamwriter = new StreamWriter(_log_trace_file, true, Encoding.UTF8);
-                        while (myQ.Count > 0)
+                        try
                         {
-                            if (crypt != null)
+                            while (myQ.Count > 0)
                             {
-                                partitostreamwriter.WriteLine(crypt.EncryptString((string)myQ.Dequeue()));
+                                if (crypt != null)
+                                {
+                                    partitostreamwriter.WriteLine(crypt.EncryptString((string)myQ.Dequeue()));
+                                }
+                                else
+                                {
+                                    partitostreamwriter.WriteLine((string)myQ.Dequeue());
+                                }
+                                partitostreamwriter.Flush();
                             }
-                            else
-                            {
-                                partitostreamwriter.WriteLine((string)myQ.Dequeue());
-                            }
-                            partitostreamwriter.Flush();
                         }
-                        partitostreamwriter.Close();
+                        finally
+                        {
+                            partitostreamwriter.Close();
+                        }
                     }
                 }
             }
