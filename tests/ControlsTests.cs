@@ -73,6 +73,7 @@ public class ControlsTests
     [Theory]
     [InlineData("it-IT", "1,5-")]
     [InlineData("en-GB", "15.-")]
+    [InlineData(null, "15-")]
     public void InputComboLetThroughDigitsMinusAndTheDecimalSeparatorOfItsLang(string lang, string typed)
     {
         InputCombo input = new InputCombo { Location = new Point(10, 10), Lang = lang };
@@ -132,8 +133,9 @@ public class ControlsTests
         TGR3PanelNoSize fixedPanel = new TGR3PanelNoSize { Name = "fixed", Location = new Point(200, 10), Size = new Size(60, 60) };
         TGR3TableLayoutPanel table = new TGR3TableLayoutPanel { Name = "table", Location = new Point(200, 100), Size = new Size(200, 100) };
         table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 100));
+        TGR3CheckBox plain = new TGR3CheckBox { Name = "plain", Location = new Point(10, 160), Size = new Size(100, 20) };
         Button other = new Button { Name = "other", Location = new Point(10, 200) };
-        using (Form form = Ui.Show(NewForm("StyleForm", Point.Empty, new Size(800, 600), label, check, picture, fixedPanel, table, other)))
+        using (Form form = Ui.Show(NewForm("StyleForm", Point.Empty, new Size(800, 600), label, check, picture, fixedPanel, table, plain, other)))
         {
             resizer.ResizeAllComponents(form);
             Ui.Pump(200);
@@ -159,6 +161,11 @@ public class ControlsTests
             other.Focus();
             Ui.Pump(100);
             Assert.Equal(Color.FromArgb(1, 2, 3), check.BackColor);
+            // Without style colours a focused check box still shows its text.
+            plain.Focus();
+            Ui.Pump(100);
+            Assert.Equal(Color.White, plain.BackColor);
+            Assert.Equal(Color.Black, plain.ForeColor);
 
             Assert.Equal(new Size(20, 10), picture.Image.Size);
             Assert.Equal(ImageLayout.Zoom, fixedPanel.BackgroundImageLayout);

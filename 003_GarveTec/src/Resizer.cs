@@ -1202,6 +1202,10 @@ namespace GarveTec
 						fontSize = widget_com.Font.SizeInPoints * f_min;
 						this.isizedcontrol_resizecontrol_position_dim_object.Add(force_font_key, fontSize);
 					}
+					if (fontSize > 0)
+					{
+						widget_com.Font = new System.Drawing.Font(widget_com.Font.FontFamily, fontSize, widget_com.Font.Style);
+					}
 				}
 				else
 				{

@@ -323,7 +323,9 @@ namespace GarveTec
             // Removes 7 pixels for box padding, then scales by em height over line spacing so a
             // full line fits; e.g. height 27 with em 2048 and spacing 2355 gives about 17.4 px.
             float fNewSize = ((TextBoxHeightf - 7) * fAscent) / fLineSpacing;
-            ResultFont = new Font(ResultFont.FontFamily, fNewSize, ResultFont.Style, GraphicsUnit.Pixel);
+            Font PixelFont = ResultFont;
+            ResultFont = new Font(PixelFont.FontFamily, fNewSize, PixelFont.Style, GraphicsUnit.Pixel);
+            PixelFont.Dispose();
             return ResultFont;
         }
 

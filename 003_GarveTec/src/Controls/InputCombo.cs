@@ -86,7 +86,7 @@ namespace GarveTec.Controls
         {
             // The culture is rebuilt on every key press, so a change to Lang takes effect from the
             // next typed character.
-            CultureInfo selected_culture = new CultureInfo(this.lang);
+            CultureInfo selected_culture = new CultureInfo(this.lang ?? String.Empty);
 
             // A neutral culture is narrowed to a specific one before its number format is read.
             if (selected_culture.IsNeutralCulture)

@@ -147,7 +147,7 @@ namespace GarveTec.Controls
         #region Status styling
         
         private Color focusBackColor = Color.White;
-        private Color focusForeColor = Color.White;
+        private Color focusForeColor = Color.Black;
         private Color disabledBackColor = Color.White;
         private Color disabledForeColor = Color.Black;
         private Color normalBackColor = Color.White;
@@ -357,9 +357,7 @@ namespace GarveTec.Controls
             this.ForeColor = FocusForeColor;
         }
         void TGR3CheckBox_Leave(object sender, EventArgs e){
-            // Leaving always restores the normal colours, even while disabled.
-            this.BackColor = NormalBackColor;
-            this.ForeColor = NormalForeColor;
+            RefreshColor();
         }
         void TGR3CheckBox_EnabledChanged(object sender, EventArgs e){
         	RefreshColor();

@@ -80,8 +80,8 @@ namespace GarveTec.Controls
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);
-            this.BackColor = NormalBackColor;
-            this.ForeColor = NormalForeColor;
+            this.BackColor = this.Enabled ? NormalBackColor : DisabledBackColor;
+            this.ForeColor = this.Enabled ? NormalForeColor : DisabledForeColor;
         }
 
         protected override void OnEnabledChanged(EventArgs e)

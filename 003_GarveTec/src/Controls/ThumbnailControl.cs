@@ -287,10 +287,12 @@ namespace GarveTec.Controls
 				return ThumbnailDefaultImage;
 			}
 
+			Bitmap bmp = null;
+			Graphics graph = null;
 			try
 			{
-				var bmp = new Bitmap(size.Width, size.Height);
-				var graph = Graphics.FromImage(bmp);
+				bmp = new Bitmap(size.Width, size.Height);
+				graph = Graphics.FromImage(bmp);
 				graph.InterpolationMode = InterpolationMode.HighQualityBicubic;
 				
 				// Image.FromFile keeps the file locked until it is disposed, so the using releases
@@ -305,6 +307,8 @@ namespace GarveTec.Controls
 			}
 			catch
 			{
+				if (graph != null) graph.Dispose();
+				if (bmp != null) bmp.Dispose();
 				return ThumbnailDefaultImage;
 			}
 		}
@@ -317,6 +321,8 @@ namespace GarveTec.Controls
 		public void ImgRefreshEnableIcon()
 		{
 			panel_image.BackgroundImageLayout = ImageLayout.Stretch;
+			// The thumbnail shown so far is the tile's own, unless it is the shared default image.
+			Image previous = panel_image.BackgroundImage;
 
 			try
 			{
@@ -340,6 +346,10 @@ namespace GarveTec.Controls
 			catch
 			{
 				panel_image.BackgroundImage = ThumbnailDefaultImage;
+			}
+			if (previous != null && !ReferenceEquals(previous, ThumbnailDefaultImage))
+			{
+				previous.Dispose();
 			}
 
 			panel_image.Invalidate();
