@@ -63,13 +63,18 @@ namespace GarveTec.Controls
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);
-            this.BackColor = this.Enabled ? NormalBackColor : DisabledBackColor;
-            this.ForeColor = this.Enabled ? NormalForeColor : DisabledForeColor;
+            RefreshColor();
         }
 
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.OnEnabledChanged(e);
+            RefreshColor();
+        }
+
+        // Normal or disabled colours, by Enabled.
+        private void RefreshColor()
+        {
             this.BackColor = this.Enabled ? NormalBackColor : DisabledBackColor;
             this.ForeColor = this.Enabled ? NormalForeColor : DisabledForeColor;
         }
