@@ -366,7 +366,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is IRestyleControl)
+				if (curOggetto.Value is IRestyleControl)
 				{
 					((IRestyleControl)curOggetto.Value).SetRestyleInformation(checkEmbedded.IsAxone4, path_images);
 				}
@@ -377,7 +377,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is IAX4MovableControl)
+				if (curOggetto.Value is IAX4MovableControl)
 				{
 					bool current_fullscreen = Monitor.IsFullScreenMode(new Size(current_width, current_height));
 					((IAX4MovableControl)curOggetto.Value).SetMovableInformation(form_container, checkEmbedded.IsAxone4, checkEmbedded.isEmbedded(), current_fullscreen);
@@ -392,7 +392,7 @@ namespace GarveTec
 			bool movable = enableMoveOnlyOnAxone4 ? checkEmbedded.isEmbeddedNotAxone4() : checkEmbedded.isEmbedded();
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is IAX4MovableControl)
+				if (curOggetto.Value is IAX4MovableControl)
 				{
 					bool current_fullscreen = Monitor.IsFullScreenMode(new Size(form_container.Width, form_container.Height));
 					((IAX4MovableControl)curOggetto.Value).SetMovableInformation(form_container, checkEmbedded.IsAxone4, movable, current_fullscreen);
@@ -404,7 +404,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is IAX4KeyboardControl)
+				if (curOggetto.Value is IAX4KeyboardControl)
 				{
 					((IAX4KeyboardControl)curOggetto.Value).SetKeyboardInformation(checkEmbedded.IsAxone4);
 				}
@@ -415,7 +415,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is ILoggableControl)
+				if (curOggetto.Value is ILoggableControl)
 				{
 					((ILoggableControl)curOggetto.Value).SetLogTracer(logTracer);
 				}
@@ -426,7 +426,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is ILocalizable)
+				if (curOggetto.Value is ILocalizable)
 				{
 					((ILocalizable)curOggetto.Value).SetRTLStyle(rtlLayout);
 					((ILocalizable)curOggetto.Value).SetLang(lang);
@@ -441,7 +441,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is ISizedControl)
+				if (curOggetto.Value is ISizedControl)
 				{
 					((ISizedControl)curOggetto.Value).SetResized(true);
 				}
@@ -452,7 +452,7 @@ namespace GarveTec
 		{
 			foreach (KeyValuePair<String, Object> curOggetto in this.oggettiForm)
 			{
-				if ((Object)curOggetto.Value is ISizedControl)
+				if (curOggetto.Value is ISizedControl)
 				{
 					((ISizedControl)curOggetto.Value).SetMoved(true);
 				}
@@ -793,16 +793,15 @@ namespace GarveTec
 				return ret;
 			}
 
-			foreach (Object curObj in controls)
+			foreach (Control curControl in controls)
 			{
-				Control curControl = (Control)curObj;
 				if (!ret.ContainsKey(curControl.Name))
 				{
 					ret.Add(curControl.Name, curControl);
 				}
 				if (curControl is ISizedControl)
 				{
-					Dictionary<string, object> ret_recursive = CreaListaOggettiFormDictionary(((ISizedControl)curObj).GetControls());
+					Dictionary<string, object> ret_recursive = CreaListaOggettiFormDictionary(((ISizedControl)curControl).GetControls());
 					foreach (KeyValuePair<string, object> kvp in ret_recursive)
 					{
 						if (!ret.ContainsKey(kvp.Key))

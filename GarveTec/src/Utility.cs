@@ -244,8 +244,6 @@ namespace GarveTec
                     {
                         return oldsize;
                     }
-
-                    w = (int)w;
                 }
 
 
@@ -260,8 +258,6 @@ namespace GarveTec
                     {
                         return oldsize;
                     }
-
-                    h = (int)h;
                 }
             }
 
