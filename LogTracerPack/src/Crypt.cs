@@ -40,7 +40,7 @@ namespace LogTracerPack
 			keyb=LoadKey();
 
 			byte[] xBuff = System.Text.Encoding.UTF8.GetBytes(src.ToCharArray());
-			byte[] xXml = new byte[0];
+			byte[] xEncrypted = new byte[0];
 			MemoryStream ms = new MemoryStream();
 			RijndaelManaged rijndael = new RijndaelManaged();
 			CryptoStream ct = new CryptoStream(ms, rijndael.CreateEncryptor(keyb,ivb), CryptoStreamMode.Write);
@@ -48,14 +48,14 @@ namespace LogTracerPack
 			{
 				ct.Write(xBuff, 0, xBuff.Length);
 				ct.FlushFinalBlock();
-				xXml=ms.ToArray();
+				xEncrypted=ms.ToArray();
 			}
 			finally
 			{
 				ms.Close();
 				ct.Close();
 			}
-			return Convert.ToBase64String(xXml);
+			return Convert.ToBase64String(xEncrypted);
 		}
 
 		public String DecryptString(String src)

@@ -65,34 +65,31 @@ namespace LogTracerPack
                 {
                     if (myQ.Count > 0)
                     {
-                        StreamWriter partitostreamwriter = new StreamWriter(_log_trace_file, true, Encoding.UTF8);
+                        StreamWriter streamWriter = new StreamWriter(_log_trace_file, true, Encoding.UTF8);
                         try
                         {
                             while (myQ.Count > 0)
                             {
                                 if (crypt != null)
                                 {
-                                    partitostreamwriter.WriteLine(crypt.EncryptString((string)myQ.Dequeue()));
+                                    streamWriter.WriteLine(crypt.EncryptString((string)myQ.Dequeue()));
                                 }
                                 else
                                 {
-                                    partitostreamwriter.WriteLine((string)myQ.Dequeue());
+                                    streamWriter.WriteLine((string)myQ.Dequeue());
                                 }
-                                partitostreamwriter.Flush();
+                                streamWriter.Flush();
                             }
                         }
                         finally
                         {
-                            partitostreamwriter.Close();
+                            streamWriter.Close();
                         }
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-#pragma warning disable CS0219 // La variabile 'crypterr' è assegnata, ma il relativo valore non viene mai usato
-                string crypterr = ex.Message;
-#pragma warning restore CS0219 // La variabile 'crypterr' è assegnata, ma il relativo valore non viene mai usato
             }
         }
 
