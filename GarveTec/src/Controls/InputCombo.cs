@@ -767,13 +767,13 @@ namespace GarveTec.Controls
         {
             // The prefix test is case-sensitive. For "styleimage_icon" the image is stored under
             // the name "icon". A null attrName throws.
-            if (attrName.StartsWith("styleimage_"))
+            if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG))
             {
                 // Path.Combine returns attrValue unchanged when attrValue is already rooted, so
                 // path_images applies only to relative paths.
                 AddPersonalStyleImage(
                     new PersonalStyleImage(
-                        attrName.Substring("styleimage_".Length),
+                        attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length),
                         System.IO.Path.Combine(path_images, attrValue)
                     )
                 );

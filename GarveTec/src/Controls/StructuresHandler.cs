@@ -93,8 +93,7 @@ namespace GarveTec.Controls
 			this.image_complete_path = image_complete_path;
 		}
 		/// <summary>
-		/// This tag must match the "styleimage_" literal that the controls strip from style-file
-		/// attributes. Changing only one of them breaks style-image lookup.
+		/// The prefix that the controls strip from style-file attributes to name a style image.
 		/// </summary>
 		public const string PersonalStyleImage_TAG = "styleimage_";
 		

@@ -249,8 +249,8 @@ namespace GarveTec.Controls
         }
 
         public void InsertPersonalStyleImageFromStyleFile(string attrName, string attrValue, string path_images){
-        	if (attrName.StartsWith("styleimage_")){
-        		AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring("styleimage_".Length), System.IO.Path.Combine(path_images, attrValue)));
+        	if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG)){
+        		AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length), System.IO.Path.Combine(path_images, attrValue)));
         	}
         }
         

@@ -326,8 +326,8 @@ namespace GarveTec.Controls
 		{
 			// Keys such as "styleimage_x" register an image named "x", with its path resolved
 			// under path_images.
-			if (attrName.StartsWith("styleimage_"))
-				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring("styleimage_".Length), Path.Combine(path_images, attrValue)));
+			if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG))
+				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length), Path.Combine(path_images, attrValue)));
 		}
 
 		/// <summary>

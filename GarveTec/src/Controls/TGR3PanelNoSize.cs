@@ -303,8 +303,8 @@ namespace GarveTec.Controls
         public void InsertPersonalStyleImageFromStyleFile(string attrName, string attrValue, string path_images){
         	// The key after the "styleimage_" prefix becomes the image name; the value is a file
         	// under path_images.
-        	if (attrName.StartsWith("styleimage_")){
-        		AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring("styleimage_".Length), System.IO.Path.Combine(path_images, attrValue)));
+        	if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG)){
+        		AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length), System.IO.Path.Combine(path_images, attrValue)));
         	}
         }
         

@@ -150,11 +150,11 @@ namespace GarveTec.Controls
 
 		public void InsertPersonalStyleImageFromStyleFile(string attrName, string attrValue, string path_images)
 		{
-			if (attrName.StartsWith("styleimage_"))
+			if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG))
 			{
 				// The name is the attribute with the "styleimage_" prefix removed. The path is
 				// relative to path_images.
-				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring("styleimage_".Length), Path.Combine(path_images, attrValue)));
+				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length), Path.Combine(path_images, attrValue)));
 			}
 		}
 

@@ -190,12 +190,12 @@ namespace GarveTec.Controls
 
 		public void InsertPersonalStyleImageFromStyleFile(string attrName, string attrValue, string path_images)
 		{
-			if (attrName.StartsWith("styleimage_"))
+			if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG))
 			{
 				// An attribute such as "styleimage_ok" with value "ok.png" is stored under the
 				// name "ok", with its path under path_images. Attributes without the prefix are
 				// ignored.
-				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring("styleimage_".Length), Path.Combine(path_images, attrValue)));
+				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length), Path.Combine(path_images, attrValue)));
 			}
 		}
 

@@ -542,9 +542,9 @@ namespace GarveTec.Controls
 		{
 			// For example "styleimage_logo" is stored under the name "logo". Other attribute names
 			// are ignored.
-			if (attrName.StartsWith("styleimage_"))
+			if (attrName.StartsWith(PersonalStyleImage.PersonalStyleImage_TAG))
 			{
-				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring("styleimage_".Length), System.IO.Path.Combine(path_images, attrValue)));
+				AddPersonalStyleImage(new PersonalStyleImage(attrName.Substring(PersonalStyleImage.PersonalStyleImage_TAG.Length), System.IO.Path.Combine(path_images, attrValue)));
 			}
 		}
 
