@@ -8,7 +8,7 @@ namespace GarveTec.Controls
     /// switches movement on or off.
     /// </summary>
     public interface IAX4MovableControl {
-        void SetMovableInformation(Form form_container, Boolean isAxone4, Boolean isEmbedde, Boolean isFullScreen);
+        void SetMovableInformation(Form form_container, Boolean isAxone4, Boolean isEmbedded, Boolean isFullScreen);
         void SetMovableElement(Boolean movable_state);        
     }
 }

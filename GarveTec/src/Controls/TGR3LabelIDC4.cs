@@ -519,8 +519,8 @@ namespace GarveTec.Controls
 							// The form may rise at most one keyboard height above the top of the
 							// screen and never drop below zero, so it can slide up to uncover
 							// fields hidden by the keyboard.
-							int keyboardL_MaxY = formKeyboardSize.Height * (-1);
-							int keyboardL_MinY = 0;
+							int minY = formKeyboardSize.Height * (-1);
+							int maxY = 0;
 							Message msg = new Message();
 							bool dragging = true;
 							// This loop pumps the message queue itself and does not return until
@@ -534,17 +534,17 @@ namespace GarveTec.Controls
 								{
 									case WM_MOUSEMOVE:
 										//Use message loop to move control in the way you'd like
-										int lparam = Win32.HiWord((int)msg.LParam);
+										int pointerY = Win32.HiWord((int)msg.LParam);
 										// HiWord of lParam is the cursor's Y in client coordinates
 										// of the window that holds capture; subtracting the
 										// original press point in screen coordinates turns it into
 										// a vertical offset for the form.
-										offsetY = lparam + form_container.Location.Y - PointToScreen(e.Location).Y;
+										offsetY = pointerY + form_container.Location.Y - PointToScreen(e.Location).Y;
 										int newY = form_container.Location.Y + offsetY;
-										if (newY < keyboardL_MaxY)
-											form_container.Location = new Point(form_container.Location.X, keyboardL_MaxY);
-										else if (newY > keyboardL_MinY)
-											form_container.Location = new Point(form_container.Location.X, keyboardL_MinY);
+										if (newY < minY)
+											form_container.Location = new Point(form_container.Location.X, minY);
+										else if (newY > maxY)
+											form_container.Location = new Point(form_container.Location.X, maxY);
 										else
 											form_container.Location = new Point(form_container.Location.X, newY);
 										break;

@@ -191,11 +191,11 @@ namespace GarveTec.Controls
                     else {
                         //capture the mouse
                         Win32.SetCapture(form_container.Handle);
-                        int i = 0;
-                        Size sz = AX4Keyboard.GetKeyboardSize();
+                        int offsetY = 0;
+                        Size keyboardSize = AX4Keyboard.GetKeyboardSize();
                         // The window may rise at most the keyboard's height above the screen top
                         // and never below 0; a keyboard 300 high gives a range of -300 to 0.
-                        int maxMoveUpDistance = (sz.Height * -1);
+                        int maxMoveUpDistance = (keyboardSize.Height * -1);
                         int maxMoveDownDistance = 0;
                         // This loop pumps messages itself and blocks the caller until left-button
                         // up or right-button down; anything other than moves, keys and those two
@@ -213,29 +213,29 @@ namespace GarveTec.Controls
                                 //mouse moves
                                 case Win32.WM_MOUSEMOVE:
                                     //get y coordinates
-                                    i = Win32.HiWord(msg.LParam.ToInt32());
+                                    offsetY = Win32.HiWord(msg.LParam.ToInt32());
                                     // Adds the window's top minus the press point's screen Y, so
                                     // the form keeps the same offset under the pointer as where
                                     // the drag began.
-                                    i += form_container.Location.Y - PointToScreen(e.Location).Y;
+                                    offsetY += form_container.Location.Y - PointToScreen(e.Location).Y;
                                     //Drag to the new position only if it's between the min and max distance
-                                    int px = form_container.Location.Y + i;
+                                    int newY = form_container.Location.Y + offsetY;
                                     // Outside the range the window is pinned to the nearer limit
                                     // instead of ignoring the move, so a fast drag still ends at
                                     // the edge.
-                                    if(px<maxMoveUpDistance)
+                                    if(newY<maxMoveUpDistance)
                                     {
                                         //If out 
                                         form_container.Location = new Point(form_container.Location.X,maxMoveUpDistance);
                                     }
                                         
-                                    else if(px>maxMoveDownDistance)
+                                    else if(newY>maxMoveDownDistance)
                                     {
                                         form_container.Location = new Point(form_container.Location.X,maxMoveDownDistance);
                                     }
                                     else
                                     {
-                                        form_container.Location = new Point(form_container.Location.X,px);
+                                        form_container.Location = new Point(form_container.Location.X,newY);
                                     }
                                     break;
                                 //If you press the esc key

@@ -240,21 +240,21 @@ namespace GarveTec.Controls
 						
 						int deltaY = 0;
 											
-						Size AX4Resolution = AX4Keyboard.GetKeyboardSize();
+						Size keyboardSize = AX4Keyboard.GetKeyboardSize();
 						
 						// The form's Y stays between minus the keyboard height and 0, so it never
 						// slides further than the keyboard covers.
-						int dy_upper_limit = AX4Resolution.Height * -1;
+						int dy_upper_limit = keyboardSize.Height * -1;
 						int dy_lower_limit = 0;
-						int lParam = 0;
+						int pointerY = 0;
 						
 						Message m = new Message();
 						
-						bool release = true;
+						bool dragging = true;
 						
 						// OnMouseDown stays blocked in this loop until the left button goes up or
 						// the right button is pressed.
-						while (release)
+						while (dragging)
 						{
 							Win32.GetMessage(out m, IntPtr.Zero, 0, 0);
 							
@@ -267,26 +267,26 @@ namespace GarveTec.Controls
 									// se il mouse si sposta in alto 
 									// o in basso)
 	
-									lParam = Win32.HiWord((int)m.LParam);
+									pointerY = Win32.HiWord((int)m.LParam);
 	
 									// This is the pointer's movement in screen pixels since the
 									// press. The HiWord is in form coordinates, because the
 									// capture is on the form.
-									deltaY = lParam + this.form_container.Location.Y - this.PointToScreen(e.Location).Y;
+									deltaY = pointerY + this.form_container.Location.Y - this.PointToScreen(e.Location).Y;
 									
-									int new_delta_y = (form_container.Location.Y + deltaY);
+									int new_y = (form_container.Location.Y + deltaY);
 									
-									if (new_delta_y < dy_upper_limit)
+									if (new_y < dy_upper_limit)
 									{
 										this.form_container.Location = new Point(form_container.Location.X, dy_upper_limit);
 									}
-									else if (new_delta_y > dy_lower_limit)
+									else if (new_y > dy_lower_limit)
 									{
 										this.form_container.Location = new Point(form_container.Location.X, dy_lower_limit);
 									}
 									else
 									{
-										this.form_container.Location = new Point(form_container.Location.X, new_delta_y);
+										this.form_container.Location = new Point(form_container.Location.X, new_y);
 									}
 									
 									break;
@@ -303,7 +303,7 @@ namespace GarveTec.Controls
 									
 									// Fermo tutto il sistema
 						
-									release = false;
+									dragging = false;
 									break;
 
 								default:

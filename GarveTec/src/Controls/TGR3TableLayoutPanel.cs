@@ -281,22 +281,22 @@ namespace GarveTec.Controls
 						
 						int deltaY = 0;
 											
-						Size AX4Resolution = AX4Keyboard.GetKeyboardSize();
+						Size keyboardSize = AX4Keyboard.GetKeyboardSize();
 						
 						// The form may slide up by at most the keyboard height, and never below
 						// its starting position at 0. For a keyboard 300 px high, Y is clamped to
 						// the range -300 to 0.
-						int dy_upper_limit = AX4Resolution.Height * -1;
+						int dy_upper_limit = keyboardSize.Height * -1;
 						int dy_lower_limit = 0;
-						int lParam = 0;
+						int pointerY = 0;
 						
 						Message m = new Message();
 						
-						bool release = true;
+						bool dragging = true;
 						
 						// This is a private message loop. OnMouseDown does not return until the
 						// left button is released or the right button is pressed.
-						while (release)
+						while (dragging)
 						{
 							Win32.GetMessage(out m, IntPtr.Zero, 0, 0);
 							
@@ -309,27 +309,27 @@ namespace GarveTec.Controls
 									// se il mouse si sposta in alto 
 									// o in basso)
 	
-									lParam = Win32.HiWord((int)m.LParam);
+									pointerY = Win32.HiWord((int)m.LParam);
 	
 									// The HiWord of lParam is the pointer's Y in form coordinates.
 									// Adding the form's screen Y and subtracting the original
 									// press point on screen gives how far the pointer has moved
 									// since the press.
-									deltaY = lParam + this.form_container.Location.Y - this.PointToScreen(e.Location).Y;
+									deltaY = pointerY + this.form_container.Location.Y - this.PointToScreen(e.Location).Y;
 									
-									int new_delta_y = (form_container.Location.Y + deltaY);
+									int new_y = (form_container.Location.Y + deltaY);
 									
-									if (new_delta_y < dy_upper_limit)
+									if (new_y < dy_upper_limit)
 									{
 										this.form_container.Location = new Point(form_container.Location.X, dy_upper_limit);
 									}
-									else if (new_delta_y > dy_lower_limit)
+									else if (new_y > dy_lower_limit)
 									{
 										this.form_container.Location = new Point(form_container.Location.X, dy_lower_limit);
 									}
 									else
 									{
-										this.form_container.Location = new Point(form_container.Location.X, new_delta_y);
+										this.form_container.Location = new Point(form_container.Location.X, new_y);
 									}
 									
 									break;
@@ -347,7 +347,7 @@ namespace GarveTec.Controls
 									
 									// Fermo tutto il sistema
 						
-									release = false;
+									dragging = false;
 									break;
 
 								default:
