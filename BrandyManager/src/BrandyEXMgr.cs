@@ -420,8 +420,7 @@ namespace BrandyManager
             {
                 // Returns the currently selected language. Get_FirstLang returns the brand's
                 // preferred language instead.
-                byte ret2 = GetLang(pchLang, pchLang.Capacity);
-                if (ret2 != 0)
+                if (GetLang(pchLang, pchLang.Capacity) != 0)
                     return pchLang.ToString();
                 else
                 {
@@ -447,8 +446,7 @@ namespace BrandyManager
             System.Text.StringBuilder pchLang = new System.Text.StringBuilder(2048);
             try
             {
-                byte ret2 = GetFirstLang(pchLang, pchLang.Capacity);
-                if (ret2 != 0)
+                if (GetFirstLang(pchLang, pchLang.Capacity) != 0)
                     return pchLang.ToString();
                 else
                 {
@@ -513,9 +511,9 @@ namespace BrandyManager
         {
             // The library writes an int, which is cast to the enum without checking that the value
             // is defined.
-            int pComponent = 0;
-            if (GetInstallProductType(ref pComponent) == true)
-                return (BRAND_InstallProductType)pComponent;
+            int pType = 0;
+            if (GetInstallProductType(ref pType) == true)
+                return (BRAND_InstallProductType)pType;
             else
                 return BRAND_InstallProductType.BRAND_INSTALLTYPE_UNKNOWN;
         }
@@ -903,8 +901,7 @@ namespace BrandyManager
             try
             {
                 // Reads the current language. Null is returned on failure.
-                byte ret2 = GetLang(pchLang, pchLang.Capacity);
-                if (ret2 != 0)
+                if (GetLang(pchLang, pchLang.Capacity) != 0)
                     return pchLang.ToString();
                 else
                 {
@@ -928,8 +925,7 @@ namespace BrandyManager
             try
             {
                 // Reads the preferred language. Null is returned on failure.
-                byte ret2 = GetFirstLang(pchLang, pchLang.Capacity);
-                if (ret2 != 0)
+                if (GetFirstLang(pchLang, pchLang.Capacity) != 0)
                     return pchLang.ToString();
                 else
                 {
@@ -987,9 +983,9 @@ namespace BrandyManager
         public BRAND_InstallProductType GetInstallProductType()
         {
             // The int is cast to the enum without checking that the value is defined.
-            int pComponent = 0;
-            if (GetInstallProductType(ref pComponent) == true)
-                return (BRAND_InstallProductType)pComponent;
+            int pType = 0;
+            if (GetInstallProductType(ref pType) == true)
+                return (BRAND_InstallProductType)pType;
             else
                 return BRAND_InstallProductType.BRAND_INSTALLTYPE_UNKNOWN;
         }
